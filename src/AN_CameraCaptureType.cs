@@ -1,0 +1,8 @@
+/// <summary>
+/// Thumbnail is 0 and is the value of any unset field.
+/// </summary>
+public enum AN_CameraCaptureType
+{
+    Thumbnail,
+    FullSizePhoto
+}

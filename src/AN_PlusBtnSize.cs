@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Positional values: SIZE_SMALL is 0 and SIZE_STANDARD is 3.
+/// </summary>
+public enum AN_PlusBtnSize {
+    SIZE_SMALL,
+    SIZE_MEDIUM,
+    SIZE_TALL,
+    SIZE_STANDARD
+}

@@ -1,0 +1,11 @@
+public enum GADBannerSize
+{
+    /// <summary>
+    /// Starts at 1, so a default value of 0 names no size.
+    /// </summary>
+    BANNER = 1,
+    SMART_BANNER = 2,
+    FULL_BANNER = 3,
+    LEADERBOARD = 4,
+    MEDIUM_RECTANGLE = 5
+}

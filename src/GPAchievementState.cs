@@ -1,0 +1,9 @@
+public enum GPAchievementState
+{
+    /// <summary>
+    /// STATE_UNLOCKED is 0, so an unset state reads as unlocked.
+    /// </summary>
+    STATE_UNLOCKED = 0,
+    STATE_REVEALED = 1,
+    STATE_HIDDEN = 2
+}

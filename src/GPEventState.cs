@@ -1,0 +1,12 @@
+public enum GPEventState
+{
+    /// <summary>
+    /// Starts at 1. The numbers are the same as GP_QuestState.
+    /// </summary>
+    STATE_UPCOMING = 1,
+    STATE_OPEN = 2,
+    STATE_ACCEPTED = 3,
+    STATE_COMPLETED = 4,
+    STATE_EXPIRED = 5,
+    STATE_FAILED = 6
+}

@@ -1,0 +1,11 @@
+public enum GP_TBM_MatchStatus
+{
+    /// <summary>
+    /// MATCH_STATUS_AUTO_MATCHING is 0 and is the value of unset fields.
+    /// </summary>
+    MATCH_STATUS_AUTO_MATCHING = 0,
+    MATCH_STATUS_ACTIVE = 1,
+    MATCH_STATUS_COMPLETE = 2,
+    MATCH_STATUS_EXPIRED = 3,
+    MATCH_STATUS_CANCELED = 4
+}
