@@ -94,6 +94,7 @@ public class GameController : MonoBehaviour {
 	public void SwitchCarControl( int controlType ) {
 		var carControlType = (CarControlType) controlType;
 		_carController.SetControlType(carControlType);
+		PlayerData.ControlType = carControlType;
 		_gameViewController.UpdateControlType(carControlType);
 	}
 

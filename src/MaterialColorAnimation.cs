@@ -40,7 +40,7 @@ public class MaterialColorAnimation : EasedAbstractAnimation {
 
 	protected override IEnumerator animate() {
 		if (events.BeforeStart != null) {
-			events.BeforeStart();
+			events.BeforeStart.Invoke();
 		}
 
 		Interpolate.Function ease = Interpolate.Ease(easeType);
@@ -64,7 +64,7 @@ public class MaterialColorAnimation : EasedAbstractAnimation {
 		}
 
 		if (events.AfterEnd != null) {
-			events.AfterEnd();
+			events.AfterEnd.Invoke();
 		}
 	}
 }

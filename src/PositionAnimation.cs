@@ -12,7 +12,7 @@ public class PositionAnimation : TransformAnimation {
 
 	protected override IEnumerator animate() {
 		if (events.BeforeStart != null) {
-			events.BeforeStart();
+			events.BeforeStart.Invoke();
 		}
 
 		// AfterEnd waits for the nested Tweener coroutine, so stopping the animation before it
@@ -20,7 +20,7 @@ public class PositionAnimation : TransformAnimation {
 		yield return StartCoroutine(Tweener.MoveTo(transform, moveTo, time, easeType));
 
 		if (events.AfterEnd != null) {
-			events.AfterEnd();
+			events.AfterEnd.Invoke();
 		}
 	}
 }

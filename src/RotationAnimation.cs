@@ -12,7 +12,7 @@ public class RotationAnimation : EasedAbstractAnimation {
 
 	protected override IEnumerator animate() {
 		if (events.BeforeStart != null) {
-			events.BeforeStart();
+			events.BeforeStart.Invoke();
 		}
 
 		// AfterEnd fires only after the Tweener.rotateByEuler coroutine has run to completion,
@@ -20,7 +20,7 @@ public class RotationAnimation : EasedAbstractAnimation {
 		yield return StartCoroutine(Tweener.rotateByEuler(transform, rotateTo, time, easeType));
 
 		if (events.AfterEnd != null) {
-			events.AfterEnd();
+			events.AfterEnd.Invoke();
 		}
 	}
 }

@@ -15,13 +15,13 @@ public class TransformScaleAnimation : TransformAnimation {
 
 	protected override IEnumerator animate () {
 		if (events.BeforeStart != null) {
-			events.BeforeStart();
+			events.BeforeStart.Invoke();
 		}
 		
 		yield return StartCoroutine(Tweener.ScaleTransformTo(transform, scaleTo, time, easeType));
 
 		if (events.AfterEnd != null) {
-			events.AfterEnd();
+			events.AfterEnd.Invoke();
 		}
 	}
 }

@@ -8,6 +8,7 @@ namespace Assets.Scripts.AnimationController
         Idle,
         Walking,
         Running,
-        Died
+        Died,
+        None
     }
 }
