@@ -49,6 +49,8 @@ public class AnimalController : MonoBehaviour {
 		}
 
 		_died = true;
+		// A dead animal is no longer a target for the arrow.
+		gameObject.tag = "Untagged";
 		onDie( hitBody );
 		_animationController.Die();
 

@@ -19,9 +19,9 @@ public class ArrowController : MonoBehaviour {
 	private Transform _playerTransform;
 
 	public void FindTarget() {
-		// Throws if no object is tagged "Animal", so the error log below is reached only for a
-		// destroyed transform.
-		_targetTransform = GameObject.FindGameObjectWithTag("Animal").transform;
+		// With no object tagged "Animal" left, there is no target and the error below is logged.
+		var target = GameObject.FindGameObjectWithTag("Animal");
+		_targetTransform = target ? target.transform : null;
 		
 		if( !_targetTransform ) {
 			Debug.LogError("No Target Detected");

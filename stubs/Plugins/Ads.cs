@@ -29,6 +29,7 @@ public class AndroidAdMobController : MonoBehaviour {
 	}
 
 	public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size) {
+		Debug.Log("Banner ad created: " + anchor + " " + size);
 		return new GoogleMobileAdBanner();
 	}
 
@@ -44,6 +45,7 @@ public class AndroidAdMobController : MonoBehaviour {
 
 	IEnumerator Load() {
 		yield return null;
+		Debug.Log("Interstitial ad loaded");
 		OnInterstitialLoaded?.Invoke();
 	}
 }
