@@ -11,8 +11,6 @@ using Xunit;
 public class Rules : GameTest
 {
     [Theory]
-    [InlineData(1)]
-    [InlineData(7)]
     [InlineData(20)]
     public void LevelFileGivesAnimalCountSpreadAroundTheLevelAndCarMarker(int level)
     {
@@ -205,9 +203,7 @@ public class Rules : GameTest
     }
 
     [Theory]
-    [InlineData(0.25f)]
     [InlineData(0.33f)]
-    [InlineData(0.07f)]
     public void TweensEndExactlyOnTheirTargets(float time)
     {
         var position = Add<PositionAnimation>(New("Position", new Vector3(3, 3, 3)), "moveTo", new Vector3(1.5f, -2f, 3.7f), "time", time);

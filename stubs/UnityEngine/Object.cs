@@ -288,7 +288,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 _localPosition, _localScale = Vector3.one;
         internal Quaternion _localRotation = Quaternion.identity;
@@ -298,9 +298,6 @@ namespace UnityEngine
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return _children.Count; } }
-        public Transform GetChild(int i) { return _children[i]; }
-        public IEnumerator GetEnumerator() { return _children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
@@ -345,7 +342,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p) { return rotation * Vector3.Scale(lossyScale, p) + position; }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }

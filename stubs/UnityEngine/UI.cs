@@ -84,7 +84,6 @@ namespace UnityEngine.UI
     public class Slider : MonoBehaviour
     {
         float _value;
-        public float minValue = 0f, maxValue = 1f;
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
         public float value
@@ -92,7 +91,7 @@ namespace UnityEngine.UI
             get { return _value; }
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
+                float v = Mathf.Clamp01(value);
                 if (v == _value) return;
                 _value = v;
                 onValueChanged.Invoke(v);
