@@ -14,15 +14,8 @@ public class LevelButton : MonoBehaviour {
 		_button.interactable = !locked;
 	}
 
-	/// <summary>
-	/// Clicks on a locked button are ignored, also when onClick is invoked from code.
-	/// </summary>
 	public void SetClickHandler( Action<int> onClick ) {
-		_button.onClick.AddListener(delegate {
-			if( _button.interactable ) {
-				onClick(_levelNumber);
-			}
-		});
+		_button.onClick.AddListener(delegate { onClick(_levelNumber); });
 	}
 
 	private void Awake() {

@@ -281,7 +281,6 @@ namespace UnityEngine
         internal float _resumeAt;
         internal bool _done;
         internal readonly List<Coroutine> _waiters = new List<Coroutine>();
-        internal void Stop() { _done = true; }
     }
 
     public sealed class WaitForSeconds : YieldInstruction

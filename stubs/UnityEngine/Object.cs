@@ -264,10 +264,8 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { UnityHost.StopCoroutines(this, methodName); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
         public void StopAllCoroutines() { UnityHost.StopCoroutines(this, null); }
 
-        public void Invoke(string methodName, float time) { StartInvoke(methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { StartInvoke(methodName, time, repeatRate); }
         public void CancelInvoke(string methodName) { UnityHost.StopCoroutines(this, "invoke:" + methodName); }
 
