@@ -48,4 +48,10 @@ public class AdmobManager : MonoBehaviour {
 
 	}
 
+	void OnDestroy () {
+		AndroidAdMobController.Instance.OnInterstitialLoaded -= OnInterstisialsLoaded;
+		AndroidAdMobController.Instance.OnInterstitialOpened -= OnInterstisialsOpen;
+		AndroidAdMobController.Instance.OnInterstitialClosed -= OnInterstisialsClosed;
+	}
+
 }

@@ -56,6 +56,8 @@ public class AnimalAnimationController : MonoBehaviour
 
 	public void Run()
 	{
+		// Stopping a pending idle keeps it from restoring Walk over the run.
+		StopCoroutine("playIdle");
 		_animation.Play(_runAnimation);
 		_animationState = AnimalAnimationState.Running;
 	}

@@ -45,18 +45,16 @@ public class CanvasAlpha : EasedAbstractAnimation
 
     protected override IEnumerator animate()
     {
-        if (events.BeforeStart != null)
-            events.BeforeStart.Invoke();
-
         yield return StartCoroutine(Tweener.CanvasGroupAlpha(canvasGroup, alphaTo, time, easeType));
 
         if (events.AfterEnd != null)
             events.AfterEnd.Invoke();
     }
 
-    void Start()
+    protected override void Start()
     {
         // Replaces the Inspector reference with the CanvasGroup required on this object.
         canvasGroup = GetComponent<CanvasGroup>();
+        base.Start();
     }
 }

@@ -57,8 +57,8 @@ public class IAS_Handler : MonoBehaviour {
 				}
 			}
 
-			// Pivot here is in pixels, e.g. a 256x128 ad gives (128, 64).
-			SelfImage.sprite = Sprite.Create(ad, new Rect(0,0,ad.width,ad.height), new Vector2(ad.width/2f, ad.height/2f));
+			// Pivot is normalized: the centre of the ad.
+			SelfImage.sprite = Sprite.Create(ad, new Rect(0,0,ad.width,ad.height), new Vector2(0.5f, 0.5f));
 			textureSet = true;
 			LastUpdated = Time.time;
 		}

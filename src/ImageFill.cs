@@ -20,9 +20,8 @@ public class ImageFill : EasedAbstractAnimation
 
         float currentTime = 0;
         float t = 0;
-        float startValue = image.fillAmount;
-        // Example: from 0.25, to 1 and a start fill of 0.25 give a delta of 0.75, so t = 0.5 sets
-        // the fill to 0.625.
+        float startValue = from;
+        // Example: from 0.25 and to 1 give a delta of 0.75, so t = 0.5 sets the fill to 0.625.
         float delta = to - from;
 
         // The loop ends on the first frame the eased progress reaches 1.

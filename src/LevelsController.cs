@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -71,6 +72,7 @@ public class LevelsController : MonoBehaviour
         {
             DestroyImmediate(_allAnimals[i]);
         }
+        _allAnimals.Clear();
     }
 
     private LevelData GetLevelData(int index)
@@ -80,8 +82,8 @@ public class LevelsController : MonoBehaviour
 
         // Every level node must have these four children, or the lookup yields null and throws.
         int animalCount = int.Parse(node.SelectSingleNode("animalCount").InnerText);
-        float rangeX = float.Parse(node.SelectSingleNode("rangeX").InnerText);
-        float rangeZ = float.Parse(node.SelectSingleNode("rangeZ").InnerText);
+        float rangeX = float.Parse(node.SelectSingleNode("rangeX").InnerText, CultureInfo.InvariantCulture);
+        float rangeZ = float.Parse(node.SelectSingleNode("rangeZ").InnerText, CultureInfo.InvariantCulture);
         string carPos = node.SelectSingleNode("carPos").InnerText;
 
         return new LevelData(animalCount, rangeX, rangeZ, carPos);

@@ -39,10 +39,6 @@ public class MaterialColorAnimation : EasedAbstractAnimation {
 	}
 
 	protected override IEnumerator animate() {
-		if (events.BeforeStart != null) {
-			events.BeforeStart.Invoke();
-		}
-
 		Interpolate.Function ease = Interpolate.Ease(easeType);
 
 		float currentTime = 0, factor = 0;

@@ -11,10 +11,6 @@ public class PositionAnimation : TransformAnimation {
 	}
 
 	protected override IEnumerator animate() {
-		if (events.BeforeStart != null) {
-			events.BeforeStart.Invoke();
-		}
-
 		// AfterEnd waits for the nested Tweener coroutine, so stopping the animation before it
 		// finishes skips AfterEnd.
 		yield return StartCoroutine(Tweener.MoveTo(transform, moveTo, time, easeType));

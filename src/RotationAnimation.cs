@@ -11,10 +11,6 @@ public class RotationAnimation : EasedAbstractAnimation {
 	}
 
 	protected override IEnumerator animate() {
-		if (events.BeforeStart != null) {
-			events.BeforeStart.Invoke();
-		}
-
 		// AfterEnd fires only after the Tweener.rotateByEuler coroutine has run to completion,
 		// never when the animation is stopped part way.
 		yield return StartCoroutine(Tweener.rotateByEuler(transform, rotateTo, time, easeType));

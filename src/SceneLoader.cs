@@ -31,12 +31,13 @@ public class SceneLoader : MonoBehaviour
 
     private void Awake()
     {
-        // If another instance is already stored, that older object is destroyed and _instance is
-        // left unchanged.
+        // If another instance is already stored, that older object is destroyed and this one is
+        // stored in its place.
         if (_instance != null
             && _instance != this)
         {
             Destroy(_instance.gameObject);
+            _instance = this;
         }
         else if (_instance == null)
         {

@@ -14,10 +14,6 @@ public class TransformScaleAnimation : TransformAnimation {
 	}
 
 	protected override IEnumerator animate () {
-		if (events.BeforeStart != null) {
-			events.BeforeStart.Invoke();
-		}
-		
 		yield return StartCoroutine(Tweener.ScaleTransformTo(transform, scaleTo, time, easeType));
 
 		if (events.AfterEnd != null) {

@@ -21,6 +21,13 @@ public class Jobs : GameTest
         Assert.Equal(1, Count("Banner ad created"));
         Assert.Equal(1, Count("Interstitial ad loaded"));
 
+        // Back in the loading scene, the new loader replaces the kept one and loads the game again.
+        UnityHost.LoadScene("Loading");
+        Do("wait 0.1");
+        Assert.True(SceneLoader.Instance);
+        Assert.False(SceneLoader.Instance.gameObject.activeSelf);
+        Assert.True(Shown("InitialScreen"));
+
         PlayerPrefs.SetInt("cctsn", (int)CarControlType.BUTTONS);
         Restart(3);
         Assert.True(Interactable(3));
@@ -310,11 +317,17 @@ public class Jobs : GameTest
         }
         Click("PlayButton");
         Do("wait 0.1");
-        var beforeAtStart = before.ToArray();
-        Assert.All(beforeAtStart, n => Assert.NotEqual(0, n));
+        Assert.Equal(new[] { 1, 1, 1, 1, 1 }, before);
         Assert.Equal(new[] { 0, 0, 0, 0, 0 }, after);
         Do("wait 0.3");
         Assert.Equal(new[] { 1, 1, 1, 1, 1 }, after);
+
+        var fadeIn = New("FadeIn");
+        var group = fadeIn.AddComponent<CanvasGroup>();
+        group.alpha = 0f;
+        Add<CanvasAlpha>(fadeIn, "onStart", true, "alphaTo", 1f, "time", 0.2f);
+        Do("wait 0.3");
+        Assert.Equal(1f, group.alpha);
 
         var go = New("Sprite");
         var renderer = go.AddComponent<SpriteRenderer>();

@@ -104,6 +104,9 @@ public class Rules : GameTest
         Restart(3);
         Play(3);
         var animals = Live();
+        // Scared during their first idle clip (from 5 s to 6.6 s), they run on after it.
+        Do("wait 6");
+        Assert.All(animals, a => Assert.Equal(AnimalAnimationState.Idle, State(a)));
         foreach (var animal in animals)
         {
             Car.position = animal.transform.position + new Vector3(8, 0.5f, 0);
