@@ -155,7 +155,7 @@ public class GameController : MonoBehaviour {
 		Time.timeScale = 1f;
 		AudioListener.volume = 1f;
 		GoogleAnalytics.Instance.LogEvent("Back Screen", "Rate Clicks");
-		Application.OpenURL( string.Format("https://play.google.com/store/apps/details?id={0}", Application.bundleIdentifier) );
+		Application.OpenURL( string.Format(Constants.APP_URL_Format, Application.bundleIdentifier) );
 	}
 
 	/// <summary>
@@ -172,7 +172,7 @@ public class GameController : MonoBehaviour {
 		_gameViewController.ShowGamePlayScreen();
 		_gameViewController.UpdateDeersCountText(0,_levelsController.CurrentLevelData.AnimalCount);
 		// Each level allows 30 shots.
-		_gameViewController.UpdateShootsCountText(30,30);
+		_gameViewController.UpdateShootsCountText(Constants.MAX_SHOOT_COUNT,Constants.MAX_SHOOT_COUNT);
 		_arrowController.FindTarget();
 
 		StartCoroutine(faceToTarget());
@@ -218,9 +218,9 @@ public class GameController : MonoBehaviour {
 
 	private void OnShoot() {
 		_shootCount++;
-		_gameViewController.UpdateShootsCountText(30 - _shootCount,30);
+		_gameViewController.UpdateShootsCountText(Constants.MAX_SHOOT_COUNT - _shootCount,Constants.MAX_SHOOT_COUNT);
 		// The game ends only after the 31st shot, so all 30 can be used.
-		if( _shootCount > 30 ) {
+		if( _shootCount > Constants.MAX_SHOOT_COUNT ) {
 			StartCoroutine(waitAndShowGameOver(0f, "Level Failed"));
 		}
 	}

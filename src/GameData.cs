@@ -59,7 +59,7 @@ public class PlayerData {
 		get { return _unlockedLevel; }
 		set { 
 			_unlockedLevel = value;
-			PlayerPrefs.SetInt("ulsn", _unlockedLevel);
+			PlayerPrefs.SetInt(Constants.UNLOCKED_LEVEL_SAVE_NAME, _unlockedLevel);
 		}
 	}
 
@@ -67,7 +67,7 @@ public class PlayerData {
 		get { return _carControlType; } 
 		set { 
 			_carControlType = value;
-			PlayerPrefs.SetInt("cctsn", (int) _carControlType);
+			PlayerPrefs.SetInt(Constants.CAR_CONTROL_TYPE_SAVE_NAME, (int) _carControlType);
 		}
 	}
 
@@ -76,7 +76,7 @@ public class PlayerData {
 
 	public static void LoadSavedData() {
 		// With nothing saved, level 1 is unlocked and control type 0 is used.
-		_unlockedLevel = PlayerPrefs.GetInt("ulsn", 1);
-		_carControlType = (CarControlType) PlayerPrefs.GetInt("cctsn", 0);
+		_unlockedLevel = PlayerPrefs.GetInt(Constants.UNLOCKED_LEVEL_SAVE_NAME, 1);
+		_carControlType = (CarControlType) PlayerPrefs.GetInt(Constants.CAR_CONTROL_TYPE_SAVE_NAME, 0);
 	}
 }

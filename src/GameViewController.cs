@@ -213,12 +213,12 @@ public class GameViewController : MonoBehaviour
     public void UpdateShootsCountText(int currentShootCount, int levelShootCount)
     {
         // E.g. 2 and 10 show "2/10".
-        _shootsCountText.text = string.Format("{0}/{1}", currentShootCount, levelShootCount);
+        _shootsCountText.text = string.Format(Constants.INFO_SHOW_FORMAT, currentShootCount, levelShootCount);
     }
 
     public void UpdateDeersCountText(int currentDeersCount, int levelDeersCount)
     {
-        _deersCount.text = string.Format("{0}/{1}", currentDeersCount, levelDeersCount);
+        _deersCount.text = string.Format(Constants.INFO_SHOW_FORMAT, currentDeersCount, levelDeersCount);
     }
 
     public void ShowMessageBox(string message, bool hideAuto, float waitTime)

@@ -38,7 +38,7 @@ public class LevelsController : MonoBehaviour
     {
         // Needs a scene object named like "Level_2"; otherwise Find returns null and .transform
         // throws.
-        Transform levelTransform = GameObject.Find(string.Format("Level_{0}", levelIndex)).transform;
+        Transform levelTransform = GameObject.Find(string.Format(Constants.LEVEL_ROOT_FORMAT, levelIndex)).transform;
         Vector3 levelCenter = levelTransform.position;
 
         LevelData data = GetLevelData(levelIndex);
@@ -81,10 +81,10 @@ public class LevelsController : MonoBehaviour
         var node = _levelsXml.SelectSingleNode(string.Format("//levels//level[position() = {0}]", index));
 
         // Every level node must have these four children, or the lookup yields null and throws.
-        int animalCount = int.Parse(node.SelectSingleNode("animalCount").InnerText);
-        float rangeX = float.Parse(node.SelectSingleNode("rangeX").InnerText, CultureInfo.InvariantCulture);
-        float rangeZ = float.Parse(node.SelectSingleNode("rangeZ").InnerText, CultureInfo.InvariantCulture);
-        string carPos = node.SelectSingleNode("carPos").InnerText;
+        int animalCount = int.Parse(node.SelectSingleNode(LevelXMLFormat.ANIMAL_COUNT).InnerText);
+        float rangeX = float.Parse(node.SelectSingleNode(LevelXMLFormat.RANGE_X).InnerText, CultureInfo.InvariantCulture);
+        float rangeZ = float.Parse(node.SelectSingleNode(LevelXMLFormat.RANGE_Z).InnerText, CultureInfo.InvariantCulture);
+        string carPos = node.SelectSingleNode(LevelXMLFormat.CAR_POSITION).InnerText;
 
         return new LevelData(animalCount, rangeX, rangeZ, carPos);
     }
