@@ -13,8 +13,8 @@ public class FlyCam : MonoBehaviour {
 		{
 			// Waypoint in this camera's local space; its length is the distance used for the
 			// arrival check below.
-			Vector3 displacement = transform.InverseTransformPoint(new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z));   
-			Vector3 target = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
+			Vector3 displacement = transform.InverseTransformPoint(WaypointCam.waypoints[currentWaypoint].position);   
+			Vector3 target = WaypointCam.waypoints[currentWaypoint].position;
 			Quaternion targetRotation = Quaternion.LookRotation(target - transform.position); 
 			transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * rotateSpeed);
 			

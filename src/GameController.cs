@@ -335,7 +335,7 @@ public class GameController : MonoBehaviour {
 
 		int rightShots = _headShoots + _bodyShoots;
 		// Kills over shots fired times 100, for example 3 of 4 gives 75.
-		float accuracy = (float) rightShots / (float) _shootCount * 100f;
+		float accuracy = (float) rightShots / _shootCount * 100f;
 
 		_gameViewController.ShowWonScreen(	accuracy.ToString("0"), 
 			                                  _shootCount.ToString(), 

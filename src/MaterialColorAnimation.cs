@@ -44,8 +44,7 @@ public class MaterialColorAnimation : EasedAbstractAnimation {
 		float currentTime = 0, factor = 0;
 		// Fades from the colour the material has when the animation starts, not the colour
 		// GetDefaults captured, so a replay carries on from wherever it stopped.
-		Color colorTemp = material.color;
-		Color startColor = colorTemp;
+		Color startColor = material.color;
 
 		// The loop ends only once the eased factor reaches 1, and Color.Lerp clamps, so the last
 		// frame sets colorTo exactly.
@@ -53,8 +52,7 @@ public class MaterialColorAnimation : EasedAbstractAnimation {
 			currentTime += Time.deltaTime;
 			factor = ease(0, 1, currentTime, time);
 
-			colorTemp = Color.Lerp(startColor, colorTo, factor);
-			material.color = colorTemp;
+			material.color = Color.Lerp(startColor, colorTo, factor);
 
 			yield return null;
 		}

@@ -40,7 +40,7 @@ public class ModeController : MonoBehaviour
             case GameMode.SNIPER:
                 // The sniper takes the PlayerPosition yaw only and keeps its own pitch and roll.
                 _sniperParent.transform.position = _playerPositionTransform.position;
-                _sniper.transform.rotation = Quaternion.Euler(_sniper.eulerAngles.x, _playerPositionTransform.eulerAngles.y, _sniper.eulerAngles.z);
+                _sniper.rotation = Quaternion.Euler(_sniper.eulerAngles.x, _playerPositionTransform.eulerAngles.y, _sniper.eulerAngles.z);
                 _sniperParent.SetActive(true);
                 _carCamera.SetActive(false);
                 // Stops the car so it does not keep rolling while the sniper view is active.
