@@ -35,8 +35,8 @@ public class AdmobManager : MonoBehaviour {
 
 	void Start () {
 		AndroidAdMobController.Instance.Init (_bannerID, _interstitialID);
-		GoogleMobileAdBanner _adbanner = AndroidAdMobController.Instance.CreateAdBanner (TextAnchor.UpperCenter, GADBannerSize.SMART_BANNER);
-		_adbanner.ShowOnLoad = true;
+		GoogleMobileAdBanner adBanner = AndroidAdMobController.Instance.CreateAdBanner (TextAnchor.UpperCenter, GADBannerSize.SMART_BANNER);
+		adBanner.ShowOnLoad = true;
 
 		// Handlers are attached before the first load request below, so its loaded event reaches
 		// this class.

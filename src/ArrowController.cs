@@ -55,10 +55,10 @@ public class ArrowController : MonoBehaviour {
 			return;
 		}
 
-		Vector3 _lookAtPosition = _targetTransform.position - _playerTransform.position;
+		Vector3 lookAtPosition = _targetTransform.position - _playerTransform.position;
 		// Flattened so the arrow only turns around the vertical axis.
-		_lookAtPosition.y = 0f;
-		_arrowTransform.rotation = Quaternion.LookRotation(_lookAtPosition);
+		lookAtPosition.y = 0f;
+		_arrowTransform.rotation = Quaternion.LookRotation(lookAtPosition);
 
 		if( !_arrowCameraTransform || !_carCameraTransform ) {
 			return;

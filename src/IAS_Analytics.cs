@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 
 public class IAS_Analytics {
-	string SWH, DID, PID, BID, AVR, SLA;
+	string screenResolution, deviceID, trackingID, bundleID, appVersion, systemLanguage;
 	public IAS_Analytics() {
 		// Reseeds Unity's global random state from the clock, which affects all later Random
 		// calls.
@@ -12,31 +12,31 @@ public class IAS_Analytics {
 		// under the same cid.
 		if(!PlayerPrefs.HasKey("DeviceID")) { PlayerPrefs.SetString("DeviceID", UnityEngine.Random.Range(Int32.MinValue,Int32.MaxValue).ToString()); }
 
-		SWH = Screen.width + "x" + Screen.height;
-		DID = WWW.EscapeURL(PlayerPrefs.GetString("DeviceID", string.Empty));
-		PID = WWW.EscapeURL("UA-XXXXXXXX-X");
+		screenResolution = Screen.width + "x" + Screen.height;
+		deviceID = WWW.EscapeURL(PlayerPrefs.GetString("DeviceID", string.Empty));
+		trackingID = WWW.EscapeURL("UA-XXXXXXXX-X");
 		// Reads IAS_Manager.Instance, so this must be built after the manager exists.
-		BID = WWW.EscapeURL(IAS_Manager.Instance.BundleID);
-		AVR = WWW.EscapeURL(IAS_Manager.Instance.AppVersion);
-		SLA = Application.systemLanguage.ToString().ToLower();
+		bundleID = WWW.EscapeURL(IAS_Manager.Instance.BundleID);
+		appVersion = WWW.EscapeURL(IAS_Manager.Instance.AppVersion);
+		systemLanguage = Application.systemLanguage.ToString().ToLower();
 	}
 
 	// Event
-	public void LogEvent(string C, string A, string L = null, int V = 0) {
-		C = WWW.EscapeURL(C);
-		A = WWW.EscapeURL(A);
-		L = WWW.EscapeURL(L);
+	public void LogEvent(string category, string action, string label = null, int value = 0) {
+		category = WWW.EscapeURL(category);
+		action = WWW.EscapeURL(action);
+		label = WWW.EscapeURL(label);
 
-		string URL = "http://www.google-analytics.com/collect?v=1&ul=" + SLA + "&t=event&sr=" + SWH + "&an=" + BID + "&tid=" + PID + "&aid=" + BID + "&cid=" + DID + "&_u=.sB&av=" + AVR + "&_v=ma1b3&ec=" + C + "&ea=" + A + "&ev=" + V + "&el=" + L + "&qt=2500&z=185";
+		string URL = "http://www.google-analytics.com/collect?v=1&ul=" + systemLanguage + "&t=event&sr=" + screenResolution + "&an=" + bundleID + "&tid=" + trackingID + "&aid=" + bundleID + "&cid=" + deviceID + "&_u=.sB&av=" + appVersion + "&_v=ma1b3&ec=" + category + "&ea=" + action + "&ev=" + value + "&el=" + label + "&qt=2500&z=185";
 
 		IAS_Manager.Instance.ProcessRequest(URL);
 	}
 
 	// Error Checking
-	public void LogError(string D, bool F = false) {
-		// F marks the exception as fatal (exf=1).
-		D = WWW.EscapeURL(D);
-		string URL = "http://www.google-analytics.com/collect?v=1&ul=" + SLA + "&t=exception&sr=" + SWH + "&an=" + BID + "&tid=" + PID + "&aid=" + BID + "&cid=" + DID + "&_u=.sB&av=" + AVR + "&_v=ma1b3&exd=" + D + "&exf=" + (F == true ? 1 : 0) + "&qt=2500&z=185";
+	public void LogError(string description, bool fatal = false) {
+		// A fatal error is reported with exf=1.
+		description = WWW.EscapeURL(description);
+		string URL = "http://www.google-analytics.com/collect?v=1&ul=" + systemLanguage + "&t=exception&sr=" + screenResolution + "&an=" + bundleID + "&tid=" + trackingID + "&aid=" + bundleID + "&cid=" + deviceID + "&_u=.sB&av=" + appVersion + "&_v=ma1b3&exd=" + description + "&exf=" + (fatal == true ? 1 : 0) + "&qt=2500&z=185";
 
 		IAS_Manager.Instance.ProcessRequest(URL);
 	}

@@ -28,9 +28,9 @@ public class PlayerController : MonoBehaviour
         {
             // Only the drag direction is passed. Normalising makes turn speed independent of drag
             // length, and a zero delta stays zero.
-            Vector2 newPos = Input.mousePosition - _mousePos;
+            Vector2 dragDelta = Input.mousePosition - _mousePos;
 
-            _fpsMotor.Aim(newPos.normalized);
+            _fpsMotor.Aim(dragDelta.normalized);
 
             _mousePos = Input.mousePosition;
         }
