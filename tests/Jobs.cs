@@ -7,11 +7,11 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>One test per job of GAPS.md, each run from the start.</summary>
+/// <summary>One test per job the game offers, each run from the start.</summary>
 public class Jobs : GameTest
 {
     [Fact]
-    public void Job01_StartReadsSavedDataShowsInitialScreenAndInitialisesAds()
+    public void StartReadsSavedDataShowsInitialScreenAndInitialisesAds()
     {
         Assert.False(SceneLoader.Instance.gameObject.activeSelf);
         Assert.True(Shown("InitialScreen"));
@@ -37,7 +37,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job02_UnlockedLevelButtonStartsTheLevelLockedOneDoesNothing()
+    public void UnlockedLevelButtonStartsTheLevelLockedOneDoesNothing()
     {
         Click("PlayButton");
         Assert.True(Shown("LevelSelectScreen"));
@@ -59,7 +59,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job03_CarDrivesUnderTheChosenSteering()
+    public void CarDrivesUnderTheChosenSteering()
     {
         Click("WheelButton");
         Assert.True(RCC_Settings.Instance.useSteeringWheelForSteering);
@@ -77,7 +77,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job04_SwitchPlacesSniperAtPlayerPositionAndBack()
+    public void SwitchPlacesSniperAtPlayerPositionAndBack()
     {
         Play(1);
         ToSniper();
@@ -97,7 +97,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job05_DragTurnsTheSniperViewAndSliderZooms()
+    public void DragTurnsTheSniperViewAndSliderZooms()
     {
         Play(1);
         ToSniper();
@@ -113,7 +113,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job06_EachShotCountsDown()
+    public void EachShotCountsDown()
     {
         Play(1);
         ToSniper();
@@ -126,7 +126,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job07_KilledAnimalsDieAreCountedAndAllKilledWins()
+    public void KilledAnimalsDieAreCountedAndAllKilledWins()
     {
         Restart(3);
         Play(3);
@@ -149,7 +149,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job08_CarInScareZoneMakesAnimalRunAndEndsTheLevel()
+    public void CarInScareZoneMakesAnimalRunAndEndsTheLevel()
     {
         Play(1);
         var animal = Live()[0];
@@ -164,7 +164,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job09_StuckCarShowsRepairWhichPutsItBackOnTheGround()
+    public void StuckCarShowsRepairWhichPutsItBackOnTheGround()
     {
         Play(1);
         var repair = Get<GameObject>(Object.FindObjectOfType<GameViewController>(), "_repairButton");
@@ -182,7 +182,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job10_ReplayNextLevelAndMenuWithInterstitials()
+    public void ReplayNextLevelAndMenuWithInterstitials()
     {
         Play(1);
         Assert.Equal(1, Count("Interstitial ad shown"));
@@ -214,7 +214,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job11_BackKeyPopupTogglesAndItsButtonsWorkAndLog()
+    public void BackKeyPopupTogglesAndItsButtonsWorkAndLog()
     {
         Func<GameObject> popup = () => GameObject.Find("PreClosePopup(Clone)");
         Do("key Escape");
@@ -239,14 +239,14 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job12_MoreGamesOpensTheDeveloperPage()
+    public void MoreGamesOpensTheDeveloperPage()
     {
         Click("MoreGamesButton");
         Assert.StartsWith("https://play.google.com/store/apps/developer?id=", Assert.Single(UnityHost.OpenedUrls));
     }
 
     [Fact]
-    public void Job13_AnimalsWalkOnTheGroundIdleThenResumeAndTurnFromObstacles()
+    public void AnimalsWalkOnTheGroundIdleThenResumeAndTurnFromObstacles()
     {
         Play(1);
         var animal = Live()[0];
@@ -274,7 +274,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job14_ArrowPointsAtTargetFromTheActivePlayer()
+    public void ArrowPointsAtTargetFromTheActivePlayer()
     {
         Play(1);
         var arrow = GameObject.Find("Arrow").transform;
@@ -295,7 +295,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job15_AnimationsRunWithTheirEvents()
+    public void AnimationsRunWithTheirEvents()
     {
         var material = new Material();
         var animations = new AbstractAnimation[]
@@ -354,7 +354,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job16_CrossPromotionAdsShowOpenAndLog()
+    public void CrossPromotionAdsShowOpenAndLog()
     {
         Do("wait 0.1");
         Assert.Equal(256, Find<Image>("MainAd").sprite.texture.width);
@@ -376,7 +376,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job17_FlyCamFollowsWaypointsInALoop()
+    public void FlyCamFollowsWaypointsInALoop()
     {
         var route = New("Route", new Vector3(0, 20, 0));
         foreach (var at in new[] { new Vector3(100, 20, 0), new Vector3(100, 20, 100) })
@@ -402,7 +402,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job18_ScreenshotsWriteNumberedFiles()
+    public void ScreenshotsWriteNumberedFiles()
     {
         string old = Environment.CurrentDirectory, dir = Path.Combine(Path.GetTempPath(), "hunting-shots-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
@@ -428,7 +428,7 @@ public class Jobs : GameTest
     }
 
     [Fact]
-    public void Job19_FrameRateIsSetTestLogsAndRoadGetsUVs()
+    public void FrameRateIsSetTestLogsAndRoadGetsUVs()
     {
         var go = New("FrameRate");
         Add<SetApplicationFrameRate>(go, "frameRate", 30);
