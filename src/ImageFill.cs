@@ -20,7 +20,6 @@ public class ImageFill : EasedAbstractAnimation
 
         float currentTime = 0;
         float t = 0;
-        float startValue = from;
         // Example: from 0.25 and to 1 give a delta of 0.75, so t = 0.5 sets the fill to 0.625.
         float delta = to - from;
 
@@ -29,7 +28,7 @@ public class ImageFill : EasedAbstractAnimation
         {
             currentTime += Time.deltaTime;
             t = ease(0, 1, currentTime, time);
-            image.fillAmount = startValue + delta * t;
+            image.fillAmount = from + delta * t;
             yield return null;
         }
     }

@@ -37,12 +37,8 @@ public class SceneLoader : MonoBehaviour
             && _instance != this)
         {
             Destroy(_instance.gameObject);
-            _instance = this;
         }
-        else if (_instance == null)
-        {
-            _instance = this;
-        }
+        _instance = this;
 
         // Keeps this object across scene loads, so the coroutine survives the switch.
         DontDestroyOnLoad(gameObject);
